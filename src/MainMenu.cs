@@ -401,7 +401,7 @@ public class MainMenu : MonoBehaviour {
 		for (int i = 0; i < menuButtons.Length; i++)
 		{
 			menuButtons[i].GetComponent<Image>().sprite = normalSprite;
-			buttonText[i].color = new Color(36f/255f,30/255f,32/255f);
+			buttonText[i].color = new Color(36f/255f,30f/255f,32f/255f);
 			buttonTextShadow[i].effectColor = new Color(36/255f,30/255f,32/255f, 0.5019608f);
 		}
 		
@@ -442,7 +442,7 @@ public class MainMenu : MonoBehaviour {
 	private void HighLight(Button b, bool val)
 	{
 		b.image.sprite = ((val)? highlightSprite: normalSprite);
-		b.GetComponentInChildren<Text>().color = ((val)? new Color(255,255,255) : new Color(36f/255f,30/255f,32/255f));
+		b.GetComponentInChildren<Text>().color = ((val)? new Color(255,255,255) : new Color(36f/255f,30f/255f,32f/255f));
 		b.GetComponentInChildren<Shadow>().effectColor = ((val)? new Color(255,255,255, 0.501f) : new Color(36/255f,30/255f,32/255f, 0.5019608f));
 		// Stops the click sound that OnClick just started on this button.
 		SingleTon<AudioManager>.Instance.StopAudioClip(SingleTon<LevelAudioHolder>.Instance.buttonClick,b.gameObject.transform);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelAudioHolder : MonoBehaviour
+{
+	public AudioClip buttonClick;
+}

@@ -1,0 +1,7 @@
+namespace Privador.UI
+{
+	public class UIEnums
+	{
+		public enum UIScreenID { NONE, Arcade, Tournament, Store, Credits, HUD }
+	}
+}
