@@ -435,7 +435,7 @@ public class MainMenu : MonoBehaviour {
 	{
 		for(int i = 0; i < menuButtons.Length; i++)
 		{
-			HighLight(menuButtons[i], (menuButtons[i] == (Button) b));
+			HighLight(menuButtons[i], (menuButtons[i] == b));
 		}
 	}
 	
