@@ -65,10 +65,7 @@ public class MainMenu : MonoBehaviour {
 		Button[] allButtons = GetComponentsInChildren<Button>(true);
 		foreach (Button b in allButtons)
 		{
-			// Copies the loop variable so each lambda captures its own button rather than a shared
-			// variable.
-			Button temp = b;
-			b.onClick.AddListener(()=>OnClick(temp));
+			b.onClick.AddListener(()=>OnClick(b));
 		}
 
 		// Seeds default save values only when a key is absent, so existing progress is never

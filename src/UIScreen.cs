@@ -12,10 +12,7 @@ namespace Privador.UI
 		public virtual void Awake()
 		{
 			foreach (Button b in GetComponentsInChildren<Button>(true))
-			{
-				Button temp = b;
-				b.onClick.AddListener(() => OnClick(temp));
-			}
+				b.onClick.AddListener(() => OnClick(b));
 		}
 
 		public virtual void OnClick(Button button)
